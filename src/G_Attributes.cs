@@ -72,7 +72,7 @@ public class GameController : MonoBehaviour {
 		asigned_Position=Random.Range(0,possiblePlayerPosition.Length);
 		Debug.Log(asigned_Position);
 		playerObj.transform.position = new Vector3 (possiblePlayerPosition [asigned_Position].transform.position.x, possiblePlayerPosition [asigned_Position].transform.position.y, possiblePlayerPosition [asigned_Position].transform.position.z);
-		playerObj.transform.eulerAngles=new Vector3(possiblePlayerPosition [asigned_Position].transform.rotation.x, possiblePlayerPosition [asigned_Position].transform.rotation.y, possiblePlayerPosition [asigned_Position].transform.rotation.z);
+		playerObj.transform.eulerAngles=possiblePlayerPosition [asigned_Position].transform.eulerAngles;
 	
 	}
 	void  clearAssignedPosition()
@@ -692,7 +692,7 @@ public class GenerateTowerEnemy : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(isenemyrequired&&enemy==null)
+		if(isenemyrequired&&enemy==null&&!IsInvoking("GenerateEnemy"))
 		{
 			// The replacement tower enemy appears one second after the previous one is gone, not
 			// on the next frame.

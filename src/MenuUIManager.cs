@@ -715,13 +715,13 @@ public class MenuUIManager : MonoBehaviour {
 	/// <summary>
 	/// Sets Purchase_Bullets so the shared confirm and cancel handlers know which pack panel to
 	/// hide and restore. Each Back method clears its flag, so only one should be set at a time.
-	/// Unlike the other Show methods, this one plays no click sound.
 	/// </summary>
 	public void ShowBulletsScreen(){
 		setAnimatiorForStore ();
 		StoreScreen.SetActive (false);
 		BulletsScreenPack.SetActive (true);
 		Purchase_Bullets = true;
+		GameObject.Find ("ClickSound").GetComponent<AudioSource>().Play();
 	}
 	public void BackBulletsScreen(){
 		setAnimatorBulletScreen ();

@@ -57,14 +57,14 @@ public class enemyController : MonoBehaviour
     }
 
     /// <summary>
-    /// The first shot comes 1 second after stopping. Each shot then schedules the next one 8 to 11
-    /// seconds later, since the int maximum of 12 is excluded.
+    /// The first shot comes 1 second after stopping. Each shot then schedules the next one after a delay
+    /// drawn from the level's fire rate, min_FR to max_FR, the int maximum excluded.
     /// </summary>
     private IEnumerator WaitBeforeFireGun(int sec)
     {
         yield return new WaitForSeconds((float)sec);
         this.ShootBullet();
-        base.StartCoroutine("WaitBeforeFireGun", UnityEngine.Random.Range(8, 12));
+        base.StartCoroutine("WaitBeforeFireGun", UnityEngine.Random.Range(min_FR, max_FR));
     }
 
     /// <summary>

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Spins a wheel about its x axis, speed in degrees per second.
+/// </summary>
+public class Rotating : MonoBehaviour {
+
+	public float speed = 360f;
+
+	void Update () {
+		transform.Rotate (speed * Time.deltaTime, 0, 0);
+	}
+}
