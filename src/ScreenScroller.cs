@@ -55,22 +55,16 @@ public class CoinsPack : ScreenScroller<CoinsPack> {
 	protected override Animator[] Items => new[] { Object1, Object2, Object3, Object4, Object5, Object6 };
 }
 
-public class BulletsScreen : ScreenScroller<BulletsScreen> {
+// The four pack screens of the store, each with four packs.
+public abstract class PackScreen<T> : ScreenScroller<T> where T : PackScreen<T> {
 	public Animator Object1, Object2, Object3, Object4;
 	protected override Animator[] Items => new[] { Object1, Object2, Object3, Object4 };
 }
 
-public class SheildScreen : ScreenScroller<SheildScreen> {
-	public Animator Object1, Object2, Object3, Object4;
-	protected override Animator[] Items => new[] { Object1, Object2, Object3, Object4 };
-}
+public class BulletsScreen : PackScreen<BulletsScreen> { }
 
-public class HealthScreen : ScreenScroller<HealthScreen> {
-	public Animator Object1, Object2, Object3, Object4;
-	protected override Animator[] Items => new[] { Object1, Object2, Object3, Object4 };
-}
+public class SheildScreen : PackScreen<SheildScreen> { }
 
-public class MissilesScreen : ScreenScroller<MissilesScreen> {
-	public Animator Object1, Object2, Object3, Object4;
-	protected override Animator[] Items => new[] { Object1, Object2, Object3, Object4 };
-}
+public class HealthScreen : PackScreen<HealthScreen> { }
+
+public class MissilesScreen : PackScreen<MissilesScreen> { }
