@@ -33,7 +33,6 @@ namespace UnityEngine
             public IEnumerator body;
             public long afterFrame;
             public double due;
-            public AsyncOperation operation;
         }
 
         public static bool QuitRequested { get; internal set; }
@@ -45,15 +44,10 @@ namespace UnityEngine
         // Forgets the scenes, the objects, saved values and time: a new start of the program.
         public static void Reset()
         {
-            foreach (var g in objects.ToList()) Kill(g);
+            Unload();
             scenes.Clear();
-            invokes.Clear();
-            destroys.Clear();
-            routines.Clear();
             keys.Clear();
             PlayerPrefs.values.Clear();
-            nextScene = null;
-            loading = null;
             now = 0;
             Time.timeScale = 1f;
             QuitRequested = false;
@@ -75,12 +69,7 @@ namespace UnityEngine
         // Destroys the scene's objects, runs the scene's builder, then wakes what it made.
         public static void Load(int index)
         {
-            foreach (var g in objects.ToList()) Kill(g);
-            invokes.Clear();
-            destroys.Clear();
-            routines.Clear();
-            nextScene = null;
-            loading = null;
+            Unload();
             LoadedScene = index;
             building = true;
             scenes[index].build();
@@ -88,6 +77,16 @@ namespace UnityEngine
             objects.RemoveAll(IsPrefab);
             prefabs.Clear();
             foreach (var g in objects.ToList()) Wake(g);
+        }
+
+        static void Unload()
+        {
+            foreach (var g in objects.ToList()) Kill(g);
+            invokes.Clear();
+            destroys.Clear();
+            routines.Clear();
+            nextScene = null;
+            loading = null;
         }
 
         internal static void LoadAtEndOfFrame(int index) => nextScene = index;
@@ -120,7 +119,7 @@ namespace UnityEngine
             }
             foreach (var r in routines.ToList())
             {
-                if (r.afterFrame < frame && r.due <= now && (r.operation == null || r.operation.isDone)) Advance(r);
+                if (r.afterFrame < frame && r.due <= now) Advance(r);
             }
             foreach (var c in ActiveComponents().Where(c => Enabled(c) && c.GetComponent<Camera>() != null).ToList())
             {
@@ -207,7 +206,6 @@ namespace UnityEngine
             }
             r.afterFrame = frame;
             r.due = r.body.Current is WaitForSeconds wait ? now + wait.seconds : now;
-            r.operation = r.body.Current as AsyncOperation;
         }
 
         // Calls a script's method by name, private ones too, as the engine sends its messages. An exception
