@@ -22,48 +22,55 @@ public static class Host
 	public static bool Run(string line)
 	{
 		var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-		switch (words.FirstOrDefault())
+		try
 		{
-			case "click":
-				Click(words[1]);
-				Engine.Step();
-				break;
-			case "key":
-				Engine.PressKey(Enum.Parse<KeyCode>(words[1]));
-				Engine.Step();
-				break;
-			case "wait":
-				for (int i = (int)Math.Round(float.Parse(words[1]) / Engine.FrameTime); i > 0; i--) Engine.Step();
-				break;
-			case "collide":
-				var bullet = new GameObject(words[2]) { tag = words[2] };
-				Find(words[1])?.SendMessage("OnCollisionEnter", new Collision { gameObject = bullet });
-				UnityEngine.Object.Destroy(bullet);
-				Engine.Step();
-				break;
-			case "shoot":
-				var target = Find(words[1]);
-				var gun = UnityEngine.Object.FindObjectOfType(typeof(partColl)) as partColl;
-				if (target != null && gun != null)
-				{
-					target.SendMessage("OnParticleCollision", gun.gameObject);
-					gun.gameObject.SendMessage("OnParticleCollision", target);
-				}
-				Engine.Step();
-				break;
-			case "show":
-				Show();
-				break;
-			case "prefs":
-				foreach (var pref in Engine.Prefs) Console.WriteLine(pref.Key + " = " + pref.Value);
-				break;
-			case "quit":
-				return false;
-			case null:
-				break;
-			default:
-				Console.WriteLine("unknown command: " + line);
-				break;
+			switch (words.FirstOrDefault())
+			{
+				case "click":
+					Click(words[1]);
+					Engine.Step();
+					break;
+				case "key":
+					Engine.PressKey(Enum.Parse<KeyCode>(words[1]));
+					Engine.Step();
+					break;
+				case "wait":
+					for (int i = (int)Math.Round(float.Parse(words[1]) / Engine.FrameTime); i > 0; i--) Engine.Step();
+					break;
+				case "collide":
+					var bullet = new GameObject(words[2]) { tag = words[2] };
+					Find(words[1])?.SendMessage("OnCollisionEnter", new Collision { gameObject = bullet });
+					UnityEngine.Object.Destroy(bullet);
+					Engine.Step();
+					break;
+				case "shoot":
+					var target = Find(words[1]);
+					var gun = UnityEngine.Object.FindObjectOfType(typeof(partColl)) as partColl;
+					if (target != null && gun != null)
+					{
+						target.SendMessage("OnParticleCollision", gun.gameObject);
+						gun.gameObject.SendMessage("OnParticleCollision", target);
+					}
+					Engine.Step();
+					break;
+				case "show":
+					Show();
+					break;
+				case "prefs":
+					foreach (var pref in Engine.Prefs) Console.WriteLine(pref.Key + " = " + pref.Value);
+					break;
+				case "quit":
+					return false;
+				case null:
+					break;
+				default:
+					Console.WriteLine("unknown command: " + line);
+					break;
+			}
+		}
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+		{
+			Console.WriteLine("bad argument: " + line);
 		}
 		return !Engine.QuitRequested;
 	}
@@ -94,6 +101,10 @@ public static class Host
 			if (g.GetComponent<Text>() != null) line += " text \"" + g.GetComponent<Text>().text + "\"";
 			if (g.GetComponent<Image>() != null) line += " fill " + g.GetComponent<Image>().fillAmount;
 			if (g.GetComponent<Slider>() != null) line += " slider " + g.GetComponent<Slider>().value;
+			if (g.GetComponent<Animator>()?.enabled == true) line += " animator" + string.Concat(Engine.Parameters(g.GetComponent<Animator>()).Select(p => " " + p.Key + "=" + p.Value));
+			if (g.GetComponent<Camera>() != null) line += " field of view " + g.GetComponent<Camera>().fieldOfView;
+			if (g.GetComponent<MotionBlur>() != null) line += " blur " + g.GetComponent<MotionBlur>().blurAmount;
+			if (g.transform.eulerAngles.magnitude > 0) line += " rotation " + g.transform.eulerAngles;
 			Console.WriteLine(line);
 		}
 	}

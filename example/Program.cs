@@ -1,5 +1,7 @@
-// Starts the game in the host: scene 0, MainMenu, then one command a line from standard input.
+// Starts the game in the host: scene 0, MainMenu, then one command a line from standard input. The saved
+// values are written back when the program ends.
 using System;
+using UnityEngine;
 
 public static class Program
 {
@@ -10,5 +12,6 @@ public static class Program
 		while ((line = Console.ReadLine()) != null && Host.Run(line))
 		{
 		}
+		PlayerPrefs.Save();
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Rotating : MonoBehaviour {
 
-	public float speed = 360f;
+	public float speed = 300f;
 
 	void Update () {
 		transform.Rotate (speed * Time.deltaTime, 0, 0);

@@ -38,16 +38,17 @@ namespace UnityEngine
         public static bool QuitRequested { get; internal set; }
         public static int LoadedScene { get; private set; }
         public static IReadOnlyDictionary<string, object> Prefs => PlayerPrefs.values;
+        public static IReadOnlyDictionary<string, object> Parameters(Animator animator) => animator.parameters;
 
         public static void AddScene(string name, Action build) => scenes.Add((name, build));
 
-        // Forgets the scenes, the objects, saved values and time: a new start of the program.
+        // Forgets the scenes, the objects and time, and reads the saved values anew: a new start of the program.
         public static void Reset()
         {
             Unload();
             scenes.Clear();
             keys.Clear();
-            PlayerPrefs.values.Clear();
+            PlayerPrefs.Load();
             now = 0;
             Time.timeScale = 1f;
             QuitRequested = false;

@@ -69,11 +69,8 @@ namespace UnityEngine
             }
         }
 
-        static float Degrees(double radians)
-        {
-            double d = radians * 180.0 / Math.PI % 360.0;
-            return (float)(d < 0 ? d + 360.0 : d);
-        }
+        // From 0 up to 360, and never -0.
+        static float Degrees(double radians) => (float)((radians * 180.0 / Math.PI % 360.0 + 360.0) % 360.0);
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
             a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,

@@ -2,7 +2,10 @@
 // AsyncOperation, WaitForSeconds, WWW and the script attributes, as the game's scripts use them.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -19,10 +22,28 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => Engine.keys.Contains(key);
     }
 
-    // Saved values, kept for the life of the process.
+    // Saved values. As the engine does, they outlast a run: they are kept, each with its type, in the file that
+    // the environment variable PREFS_FILE names; unset, nothing is kept.
     public static class PlayerPrefs
     {
         internal static readonly SortedDictionary<string, object> values = new SortedDictionary<string, object>();
+        static string file => Environment.GetEnvironmentVariable("PREFS_FILE");
+
+        // Reads the saved values anew, at the start of a run.
+        internal static void Load()
+        {
+            values.Clear();
+            if (file == null || !File.Exists(file)) return;
+            foreach (var v in JsonSerializer.Deserialize<Dictionary<string, string[]>>(File.ReadAllText(file)))
+            {
+                values[v.Key] = Convert.ChangeType(v.Value[1], Type.GetType(v.Value[0]), CultureInfo.InvariantCulture);
+            }
+        }
+
+        public static void Save()
+        {
+            if (file != null) File.WriteAllText(file, JsonSerializer.Serialize(values.ToDictionary(v => v.Key, v => new[] { v.Value.GetType().FullName, Convert.ToString(v.Value, CultureInfo.InvariantCulture) })));
+        }
 
         public static int GetInt(string key) => values.TryGetValue(key, out var v) && v is int i ? i : 0;
         public static float GetFloat(string key) => values.TryGetValue(key, out var v) && v is float f ? f : 0f;
