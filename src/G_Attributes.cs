@@ -311,7 +311,7 @@ public class GameController : MonoBehaviour {
 
 	int get_tower_Enemies_per_Wave(int index)
 	{
-		return towerEnemy_perWave=get_Enemy_tower_Limit(array_index)/get_wave_Amount(array_index);
+		return towerEnemy_perWave=(get_Enemy_tower_Limit(array_index)+get_wave_Amount(array_index)-1)/get_wave_Amount(array_index);
 	}	
 
 	void Generate_Tower_Enemy()
@@ -320,9 +320,9 @@ public class GameController : MonoBehaviour {
 		// that type. The counter is never reset within a level.
 		if (CounterForTowerEnemy < get_Enemy_tower_Limit(array_index))
 		{
-			// Per-wave count for towers, by the same integer division: 5 towers over 2 waves gives
-			// 2 per wave.
-			for(int a=0;a<get_tower_Enemies_per_Wave(array_index);a++)
+			// Per-wave count for towers, rounded up and cut at the limit: 5 towers over 2 waves give
+			// 3, then 2.
+			for(int a=0;a<get_tower_Enemies_per_Wave(array_index) && CounterForTowerEnemy<towerEnemyLimit;a++)
 			{
 				CounterForTowerEnemy++;
 				int randpoint = Random.Range(0, AvailablePositionsForTower.Length);
@@ -347,7 +347,7 @@ public class GameController : MonoBehaviour {
 
 	int get_patrol_Enemies_per_Wave(int index)
 	{
-		return patrolEnemy_perWave=get_Enemy_patrol_Limit(array_index)/get_wave_Amount(array_index);
+		return patrolEnemy_perWave=(get_Enemy_patrol_Limit(array_index)+get_wave_Amount(array_index)-1)/get_wave_Amount(array_index);
 	}	
 
 	void Generate_Patrol_Enemy()
@@ -355,7 +355,7 @@ public class GameController : MonoBehaviour {
 		if (CounterForpatrolEnemy < get_Enemy_patrol_Limit(array_index))
 		{
 			
-			for(int a=0;a<get_patrol_Enemies_per_Wave(array_index);a++)
+			for(int a=0;a<get_patrol_Enemies_per_Wave(array_index) && CounterForpatrolEnemy<patrolEnemyLimit;a++)
 			{	
 				
 				CounterForpatrolEnemy++;
@@ -375,14 +375,14 @@ public class GameController : MonoBehaviour {
 
 	int get_parachute_Enemies_per_Wave(int index)
 	{
-		return parachuteEnemy_perWave=get_Enemy_parachute_Limit(array_index)/get_wave_Amount(array_index);
+		return parachuteEnemy_perWave=(get_Enemy_parachute_Limit(array_index)+get_wave_Amount(array_index)-1)/get_wave_Amount(array_index);
 	}	
 
 	void Generate_Parachute_Enemy()
 	{
 		if (CounterForparachuteEnemy < get_Enemy_parachute_Limit(array_index))
 		{
-			for(int a=0;a<get_parachute_Enemies_per_Wave(array_index);a++)
+			for(int a=0;a<get_parachute_Enemies_per_Wave(array_index) && CounterForparachuteEnemy<parachuteEnemyLimit;a++)
 			{
 				CounterForparachuteEnemy++;
 				int randpoint = Random.Range(0, AvailablePositionsForParachute.Length);
@@ -404,14 +404,14 @@ public class GameController : MonoBehaviour {
 
 	int get_vehicle_Enemies_per_Wave(int index)
 	{
-		return vehicleEnemy_perWave=get_Enemy_vehicle_Limit(array_index)/get_wave_Amount(array_index);
+		return vehicleEnemy_perWave=(get_Enemy_vehicle_Limit(array_index)+get_wave_Amount(array_index)-1)/get_wave_Amount(array_index);
 	}	
 
 	void Generate_Vehicle_Enemy()
 	{
 		if (CounterForvehicleEnemy < get_Enemy_vehicle_Limit(array_index))
 		{
-			for(int a=0;a<get_vehicle_Enemies_per_Wave(array_index);a++)
+			for(int a=0;a<get_vehicle_Enemies_per_Wave(array_index) && CounterForvehicleEnemy<vehicleEnemyLimit;a++)
 			{
 				CounterForvehicleEnemy++;
 				int randpoint = Random.Range(0, AvailablePositionsForVehicle.Length);
@@ -708,7 +708,7 @@ public class GenerateTowerEnemy : MonoBehaviour {
 	{
 		if (counter<EnemiesLimit+1) {
 			counter++;
-			int r = Random.Range(0, AvailablePositions.Length-1);
+			int r = Random.Range(0, AvailablePositions.Length);
 			Vector3 fin_pos = AvailablePositions [r].position;
 			Debug.Log(fin_pos);
 			enemy = Instantiate (EnemyTower, fin_pos, Quaternion.identity) as GameObject;

@@ -328,14 +328,15 @@ public class UiController : MonoBehaviour
     }
     /// <summary>
     /// Reloads only when the clip is empty and reserve ammo remains. With cliplimit 10 and 30 in
-    /// reserve, the clip becomes 10 and the reserve 20.
+    /// reserve, the clip becomes 10 and the reserve 20; with 5 in reserve, the clip takes those 5.
     /// </summary>
     private void updateAmoValue()
     {
         if (PlayerPrefs.GetInt("TotalAmo") > 0 && PlayerPrefs.GetInt("ClipAmount") == 0)
         {
-            PlayerPrefs.SetInt("ClipAmount", this.cliplimit);
-            PlayerPrefs.SetInt("TotalAmo", PlayerPrefs.GetInt("TotalAmo") - this.cliplimit);
+            int refill = Mathf.Min(this.cliplimit, PlayerPrefs.GetInt("TotalAmo"));
+            PlayerPrefs.SetInt("ClipAmount", refill);
+            PlayerPrefs.SetInt("TotalAmo", PlayerPrefs.GetInt("TotalAmo") - refill);
         }
     }
 

@@ -132,9 +132,9 @@ void ProcessAdDetail(XmlNodeList nodes)
 
 public void OnPlay(){
 
-		// Needs a stored integer. Parsing throws before the first successful download or on
-		// non-numeric text.
-		int OnPlayValue  = int.Parse(PlayerPrefs.GetString("OnPlay"));
+		// Before the first successful download the key is unset and reads as 0, so no ad is
+		// shown. Parsing throws on non-numeric text.
+		int OnPlayValue  = int.Parse(PlayerPrefs.GetString("OnPlay", "0"));
 			
 		// 1 is AdMob, 2 is Heyzap and 3 is Unity Ads. Any number outside 1 to 3 shows nothing.
 		switch (OnPlayValue)
@@ -161,7 +161,7 @@ public void OnPlay(){
 public void OnExit(){
 
 		// Uses the same network codes as OnPlay, read from the OnExit key.
-		int OnExitValue  = int.Parse(PlayerPrefs.GetString("OnExit"));
+		int OnExitValue  = int.Parse(PlayerPrefs.GetString("OnExit", "0"));
 			
 		switch (OnExitValue)
 			{
@@ -187,7 +187,7 @@ public void OnExit(){
 public void OnReplay(){
 
 		// Reads the "Replay" key, not "OnReplay".
-		int OnReplayValue  = int.Parse(PlayerPrefs.GetString("Replay"));
+		int OnReplayValue  = int.Parse(PlayerPrefs.GetString("Replay", "0"));
 			
 		switch (OnReplayValue)
 			{
@@ -213,7 +213,7 @@ public void OnReplay(){
 public void OnNext(){
 	
 	// Reads the "Next" key, not "OnNext".
-	int OnNextValue  = int.Parse(PlayerPrefs.GetString("Next"));
+	int OnNextValue  = int.Parse(PlayerPrefs.GetString("Next", "0"));
 	
 		switch (OnNextValue)
 			{
@@ -239,7 +239,7 @@ public void OnNext(){
 public void OnHome(){
 	
 	// Reads the "Home" key, not "OnHome".
-	int OnHomeValue  = int.Parse(PlayerPrefs.GetString("Home"));
+	int OnHomeValue  = int.Parse(PlayerPrefs.GetString("Home", "0"));
 	
 		switch (OnHomeValue)
 			{
@@ -265,7 +265,7 @@ public void OnHome(){
 public void OnPause(){
 
 		// Uses the same network codes as OnPlay, read from the OnPause key.
-		int OnPauseValue  = int.Parse(PlayerPrefs.GetString("OnPause"));
+		int OnPauseValue  = int.Parse(PlayerPrefs.GetString("OnPause", "0"));
 			
 		switch (OnPauseValue)
 			{

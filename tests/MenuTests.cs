@@ -192,6 +192,8 @@ public class MenuTests : GameTest
 		Host.Start();
 		Assert.Contains("ERROR: 404 Not Found", Log.ToString());
 		Assert.Equal("", PlayerPrefs.GetString("OnPlay"));
+		Do("click XmlAds.OnPlay", "click OnPause");
+		Assert.DoesNotContain("Exception", Log.ToString());
 		Do("click showStoreScreen");
 		Assert.True(Shown("StoreScreen"));
 	}

@@ -40,6 +40,15 @@ public class PlayTests : GameTest
 	}
 
 	[Fact]
+	public void FewerOfAKindThanWavesStillComeInTheFirstWave()
+	{
+		Play(6);
+		GameData.Instance.Set_EnemyTower(5, 1);
+		Do("key T");
+		Assert.Equal(2, Count("EnemyTower(Clone)"));
+	}
+
+	[Fact]
 	public void AShotEnemyIsCountedAndGone()
 	{
 		Play(2);
@@ -119,15 +128,17 @@ public class PlayTests : GameTest
 		Assert.Equal(packsLeft, PlayerPrefs.GetInt("HealthPacks"));
 	}
 
-	[Fact]
-	public void EmptyClipReloadsFromTheReserve()
+	[Theory]
+	[InlineData(30, 10, 20)]
+	[InlineData(5, 5, 0)]
+	public void EmptyClipReloadsFromTheReserve(int reserve, int clip, int reserveLeft)
 	{
 		Play(2);
 		PlayerPrefs.SetInt("ClipAmount", 0);
-		PlayerPrefs.SetInt("TotalAmo", 30);
+		PlayerPrefs.SetInt("TotalAmo", reserve);
 		Do("wait 0.02");
-		Assert.Equal(10, PlayerPrefs.GetInt("ClipAmount"));
-		Assert.Equal(20, PlayerPrefs.GetInt("TotalAmo"));
+		Assert.Equal(clip, PlayerPrefs.GetInt("ClipAmount"));
+		Assert.Equal(reserveLeft, PlayerPrefs.GetInt("TotalAmo"));
 	}
 
 	[Fact]

@@ -88,6 +88,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
+        public static int Min(int a, int b) => Math.Min(a, b);
     }
 
     public static class Random
