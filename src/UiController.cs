@@ -25,8 +25,6 @@ public class UiController : MonoBehaviour
         this.enemiesAmount = GameData.Instance.Get_EnemiesAmount(MenuUIManager.levelindex - 1);
         this.RadarCam.SetActive(true);
         this.splash.SetActive(false);
-        int @int = PlayerPrefs.GetInt("GameOverCounter");
-        int int2 = PlayerPrefs.GetInt("isRated");
         this.RateUsPop.SetActive(false);
         // Both civilian bar offsets take OffsetForHealthbar (10.5), so simple and average bullets
         // move the civilian bar by the same amount.
@@ -43,8 +41,6 @@ public class UiController : MonoBehaviour
         Debug.Log(this.timeRemaining);
         this.LevelFinishedScreen.SetActive(false);
         this.GameOverScreen.SetActive(false);
-        int int3 = PlayerPrefs.GetInt("TotalAmo");
-        int int4 = PlayerPrefs.GetInt("ClipAmount");
         this.Player = GameObject.FindGameObjectWithTag("Player");
     }
 
@@ -168,10 +164,9 @@ public class UiController : MonoBehaviour
     {
         this._isGameOver = true;
         this.RadarCam.SetActive(false);
-        // Random.Range with int arguments excludes the maximum, so num is 0 or 1 and each ad type
-        // is shown half the time.
-        int num = UnityEngine.Random.Range(0, 2);
-        if (num == 1)
+        // Random.Range with int arguments excludes the maximum, so the draw is 0 or 1 and each ad
+        // type is shown half the time.
+        if (UnityEngine.Random.Range(0, 2) == 1)
         {
             GoogleMobileAdsImplement.Instance.ShowHeyzApp();
         }
@@ -281,8 +276,7 @@ public class UiController : MonoBehaviour
         this.PauseScreen.SetActive(true);
         this.InGameUi.SetActive(false);
         this.pause_button.SetActive(false);
-        int num = UnityEngine.Random.Range(0, 2);
-        if (num == 1)
+        if (UnityEngine.Random.Range(0, 2) == 1)
         {
             GoogleMobileAdsImplement.Instance.ShowUnityAds();
         }
