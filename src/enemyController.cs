@@ -62,7 +62,7 @@ public class enemyController : MonoBehaviour
     /// </summary>
     private IEnumerator WaitBeforeFireGun(int sec)
     {
-        yield return new WaitForSeconds((float)sec);
+        yield return new WaitForSeconds(sec);
         this.ShootBullet();
         base.StartCoroutine("WaitBeforeFireGun", UnityEngine.Random.Range(min_FR, max_FR));
     }
@@ -73,10 +73,9 @@ public class enemyController : MonoBehaviour
     /// </summary>
     private IEnumerator WaitBeforeChangeAnimState(int sec)
     {
-        yield return new WaitForSeconds((float)sec);
+        yield return new WaitForSeconds(sec);
 
-        var pos = this.SpawnerBullet.transform.position;
-        Rigidbody instantiatedBullet = UnityEngine.Object.Instantiate(this.Bullet, pos, base.transform.rotation) as Rigidbody;
+        Rigidbody instantiatedBullet = UnityEngine.Object.Instantiate(this.Bullet, this.SpawnerBullet.transform.position, base.transform.rotation) as Rigidbody;
         // speed is applied along the enemy's local forward axis, so bullets travel the way the
         // enemy faces.
         instantiatedBullet.velocity = base.transform.TransformDirection(new Vector3(0f, 0f, this.speed));

@@ -18,7 +18,7 @@ public class helicopterController : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.T))
         {
             // The int range gives a whole-number z from 20 to 24.
-            this.Pos = (float)UnityEngine.Random.Range(20, 25);
+            this.Pos = UnityEngine.Random.Range(20, 25);
             Debug.Log(this.Pos);
             this.target = new Vector3(base.transform.localPosition.x, base.transform.localPosition.y, this.Pos);
         }
@@ -30,8 +30,7 @@ public class helicopterController : MonoBehaviour
             this.isfired = true;
             if (this.isfired)
             {
-                var pos = this.SpawnerMissile.transform.position;
-                GameObject gameObject = UnityEngine.Object.Instantiate(this.missile, pos, Quaternion.identity) as GameObject;
+                UnityEngine.Object.Instantiate(this.missile, this.SpawnerMissile.transform.position, Quaternion.identity);
             }
         }
     }

@@ -16,9 +16,9 @@ public class parashootEnemyController : MonoBehaviour
     private void Update()
     {
         base.transform.position = Vector3.MoveTowards(base.transform.position, this.Target, this.speed * Time.deltaTime);
-        // The threshold equals PosY, so landing is detected on the frame MoveTowards reaches the
+        // The threshold is PosY, so landing is detected on the frame MoveTowards reaches the
         // target.
-        if (base.transform.position.y <= 52f && !this.isgrounded)
+        if (base.transform.position.y <= this.PosY && !this.isgrounded)
         {
             this.isgrounded = true;
             this.pharachute.SetActive(false);
