@@ -326,10 +326,10 @@ public class GameController : MonoBehaviour {
 			{
 				CounterForTowerEnemy++;
 				int randpoint = Random.Range(0, AvailablePositionsForTower.Length);
-				Vector3 fn_F = AvailablePositionsForTower[randpoint].position;
-				Debug.Log(fn_F);
+				Vector3 fin_pos = AvailablePositionsForTower[randpoint].position;
+				Debug.Log(fin_pos);
 				
-				var ennemy = Instantiate(EnemyTower, fn_F, Quaternion.identity) as GameObject;
+				Instantiate(EnemyTower, fin_pos, Quaternion.identity);
 			}
 
 
@@ -360,9 +360,9 @@ public class GameController : MonoBehaviour {
 				
 				CounterForpatrolEnemy++;
 				int randpoint = Random.Range(0, AvailablePositionsForPatrol.Length);
-				Vector3 fn_F = AvailablePositionsForPatrol[randpoint].position;
-				Debug.Log(fn_F);
-				var ennemy = Instantiate(EnemyPatrol, fn_F, Quaternion.identity) as GameObject;
+				Vector3 fin_pos = AvailablePositionsForPatrol[randpoint].position;
+				Debug.Log(fin_pos);
+				Instantiate(EnemyPatrol, fin_pos, Quaternion.identity);
 			}
 		}
 	}
@@ -386,9 +386,9 @@ public class GameController : MonoBehaviour {
 			{
 				CounterForparachuteEnemy++;
 				int randpoint = Random.Range(0, AvailablePositionsForParachute.Length);
-				Vector3 fn_F = AvailablePositionsForParachute[randpoint].position;
-				Debug.Log(fn_F);
-				var ennemy = Instantiate(EnemyParachute, fn_F, Quaternion.identity) as GameObject;
+				Vector3 fin_pos = AvailablePositionsForParachute[randpoint].position;
+				Debug.Log(fin_pos);
+				Instantiate(EnemyParachute, fin_pos, Quaternion.identity);
 			}
 		}
 	}
@@ -415,9 +415,9 @@ public class GameController : MonoBehaviour {
 			{
 				CounterForvehicleEnemy++;
 				int randpoint = Random.Range(0, AvailablePositionsForVehicle.Length);
-				Vector3 fn_F = AvailablePositionsForVehicle[randpoint].position;
-				Debug.Log(fn_F);
-				var ennemy = Instantiate(EnemyVehicle, fn_F, Quaternion.identity) as GameObject;
+				Vector3 fin_pos = AvailablePositionsForVehicle[randpoint].position;
+				Debug.Log(fin_pos);
+				Instantiate(EnemyVehicle, fin_pos, Quaternion.identity);
 			}
 		}
 	}
@@ -831,8 +831,6 @@ public class WeponData : MonoBehaviour {
 		Set_PenzerSchrek_Status(L);	
 		
 
-		int C=PlayerPrefs.GetInt("Coins");
-
 		// These starting values overwrite whatever the keys held. That happens only once, because
 		// of the FirstTime check above.
 		PlayerPrefs.SetInt("Level_Index",1);
@@ -842,13 +840,6 @@ public class WeponData : MonoBehaviour {
 		PlayerPrefs.SetInt("TotalAmo", 100);
 		PlayerPrefs.SetInt("ClipAmount", 10);
 		PlayerPrefs.SetInt("Coins",1000);
-		
-		int HP=PlayerPrefs.GetInt("HealthPacks");
-		
-		
-		int S=PlayerPrefs.GetInt("SheildPacks"); ;
-		int B=PlayerPrefs.GetInt("Bullets");			
-		int M=PlayerPrefs.GetInt("Missiles");
 
 
 

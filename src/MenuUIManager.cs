@@ -105,12 +105,6 @@ public class MenuUIManager : MonoBehaviour {
 	/// </summary>
 	void Start()
 	{
-		
-		float XP = PlayerPrefs.GetFloat("XP");
-		float Level_Bar = PlayerPrefs.GetFloat("Level_Bar");
-		int Level_Index = PlayerPrefs.GetInt("Level_Index");
-		// The three PlayerPrefs values read just above are never used here; OnGUI reads the same
-		// keys again on every repaint.
 		levelScrollerIndex = 1;
 		LocationScrollerIndex = 1;
 		SetScreen ();
